@@ -12,7 +12,8 @@ namespace ReturnLossLimitGeneration.Tests
     // One class, so that no two runs of the program share Console or the thread's culture at once.
     public class ProgramTests
     {
-        const string Completed = "Return loss limit file completed";
+        // Console.WriteLine ends the completion line with Environment.NewLine
+        static readonly string Completed = "Return loss limit file completed" + Environment.NewLine;
 
         static string Run(params string[] args)
         {
@@ -79,7 +80,7 @@ namespace ReturnLossLimitGeneration.Tests
             double firstX, double firstY, double middleX, double middleY, double lastX, double lastY)
         {
             string path = OutputPath();
-            Assert.EndsWith(Completed + "\n", Run(name, freq.ToString("R", CultureInfo.InvariantCulture), path));
+            Assert.EndsWith(Completed, Run(name, freq.ToString("R", CultureInfo.InvariantCulture), path));
 
             XElement data = XDocument.Load(path).Root;
             File.Delete(path);
@@ -106,7 +107,7 @@ namespace ReturnLossLimitGeneration.Tests
             string output = Run(args.Length == 0 ? args : args.Append(path).ToArray());
 
             Assert.Contains("Error thrown", output);
-            Assert.EndsWith(Completed + "\n", output);
+            Assert.EndsWith(Completed, output);
             Assert.False(File.Exists(path));
         }
 
@@ -117,7 +118,7 @@ namespace ReturnLossLimitGeneration.Tests
             string output = Run("Unknown_Return_Loss.lltx", "28e9", path);
 
             Assert.DoesNotContain("Error thrown", output);
-            Assert.EndsWith(Completed + "\n", output);
+            Assert.EndsWith(Completed, output);
             Assert.False(File.Exists(path));
         }
     }
