@@ -680,8 +680,10 @@ namespace ReturnLossLimitGeneration
             {
                 // Every failure is reported here, including missing arguments, a parse error and
                 // an I/O error. Execution then waits for Enter and still falls through to the
-                // completion message, and the process exit code stays 0.
+                // completion message, and the process exit code is 1, so a calling script sees
+                // that no limit file was written.
                 Console.WriteLine("Error thrown: \n" + e.Message + "\nOccur: ReturnLossLimitGeneration.");
+                Environment.ExitCode = 1;
                 Console.WriteLine("\nHit any key to continue");
                 Console.ReadLine();
             }
