@@ -26,7 +26,7 @@ namespace ReturnLossLimitGeneration
                 double  freq;
 
                 double  x1, y1,  x2, y2, x3, y3, x4, y4, x5, y5, x6, y6, x7, y7, x8, y8, x9, y9, x10, y10, x11, y11, x12, y12;
-                double  x13, y13, x14, y14, x15, y15, x16, x17, x18, x19, y17, y18, y19, y20, y21, f;
+                double  x13, y13, x14, y14, x15, y15, x16, x17, x18, x19, y17, y18, y19, y20, y21, f, step;
 
                 StreamWriter sw;
                 // args[0..2] are indexed without a length check. With fewer than three arguments
@@ -340,9 +340,9 @@ namespace ReturnLossLimitGeneration
 
                     double b = 9.2;
 
-                    y7 = (x3 - x2) / 10 ;
+                    step = (x3 - x2) / 10 ;
 
-                    x4 = x2 + y7;                                                      // first decade
+                    x4 = x2 + step;                                                      // first decade
                     // The frequency is normalized to freq/2, so the curve passes through a = -6 dB
                     // at X = freq/2 and reaches -6 + 9.2*log10(2), about -3.23 dB, at X = freq.
                     f = 2 * x4 / freq;
@@ -350,43 +350,43 @@ namespace ReturnLossLimitGeneration
                     // is about -9.13 dB.
                     y4 = (a + b * Math.Log10 (f));
 
-                    x5 = x2 + 2 * y7;                                                      // second decade
+                    x5 = x2 + 2 * step;                                                      // second decade
                     f = 2 * x5 / freq;
                     y5 = (a + b * Math.Log10(f));
 
 
-                    x6 = x2 + 3 * y7;                                      // third decade
+                    x6 = x2 + 3 * step;                                      // third decade
                     f = 2 * x6 / freq;
                     y6 = (a + b * Math.Log10(f));
 
 
-                    x7 = x2 + 4 * y7;                                      // fourth decade
+                    x7 = x2 + 4 * step;                                      // fourth decade
                     f = 2 * x7 / freq;
                     y15 = (a + b * Math.Log10(f));
 
 
-                    x8 = x2 + 5 * y7;                                      // fifth decade
+                    x8 = x2 + 5 * step;                                      // fifth decade
                     f = 2 * x8 / freq;
                     y8 = (a + b * Math.Log10(f));
 
-                    x9 = x2 + 6 * y7;                                      // sixth decade
+                    x9 = x2 + 6 * step;                                      // sixth decade
                     f = 2 * x9 / freq;
                     y9 = (a + b * Math.Log10(f));
 
-                    x10 = x2 + 7 * y7;                                      // seventh decade
+                    x10 = x2 + 7 * step;                                      // seventh decade
                     f = 2 * x10 / freq;
                     y10 = (a + b * Math.Log10(f));
 
-                    x11 = x2 + 8 * y7;                                      // eighth decade
+                    x11 = x2 + 8 * step;                                      // eighth decade
                     f = 2 * x11 / freq;
                     y11 = (a + b * Math.Log10(f));
 
-                    x12 = x2 + 9 * y7;                                      // ninth decade
+                    x12 = x2 + 9 * step;                                      // ninth decade
                     f = 2 * x12 / freq;
                     y12 = (a + b * Math.Log10(f));
 
 
-                    x13 = x2 + 10 * y7;                                      // tenth decade
+                    x13 = x2 + 10 * step;                                      // tenth decade
                     f = 2 * x13 / freq;
                     y13 = (a + b * Math.Log10(f));
 
@@ -488,51 +488,51 @@ namespace ReturnLossLimitGeneration
 
                     // There are ten equal linear steps from 2 GHz to 11.1 GHz, each 0.91e9. The
                     // points follow -6.68 + 12.1*log10(x/5.5e9), which equals -6.68 at 5.5 GHz.
-                    y7 = (x3 - x2) / 10 ;
+                    step = (x3 - x2) / 10 ;
 
-                    x4 = x2 + y7;                                                      // first decade
+                    x4 = x2 + step;                                                      // first decade
                     f = x4 / fc;
                     // Example: x4 = 2.91e9 gives f of about 0.529 and y4 of about -10.02 dB. The
                     // curve starts above the flat -12 dB segment, so the line jumps up at x2.
                     y4 = (z + zz * Math.Log10(f));
 
-                    x5 = x2 + 2 * y7;                                                      // second decade
+                    x5 = x2 + 2 * step;                                                      // second decade
                     f = x5 / fc;
                     y5 = (z + zz * Math.Log10(f));
 
 
-                    x6 = x2 + 3 * y7;                                      // third decade
+                    x6 = x2 + 3 * step;                                      // third decade
                     f = x6 / fc;
                     y6 = (z + zz * Math.Log10(f));
 
 
-                    x7 = x2 + 4 * y7;                                      // fourth decade
+                    x7 = x2 + 4 * step;                                      // fourth decade
                     f = x7 / fc;
                     y15 = (z + zz * Math.Log10(f));
 
 
-                    x8 = x2 + 5 * y7;                                      // fifth decade
+                    x8 = x2 + 5 * step;                                      // fifth decade
                     f = x8 / fc;
                     y8 = (z + zz * Math.Log10(f));
 
-                    x9 = x2 + 6 * y7;                                      // sixth decade
+                    x9 = x2 + 6 * step;                                      // sixth decade
                     f = x9 / fc;
                     y9 = (z + zz *  Math.Log10(f));
 
-                    x10 = x2 + 7 * y7;                                      // seventh decade
+                    x10 = x2 + 7 * step;                                      // seventh decade
                     f = x10 / fc;
                     y10 = (z + zz *  Math.Log10(f));
 
-                    x11 = x2 + 8 * y7;                                      // eighth decade
+                    x11 = x2 + 8 * step;                                      // eighth decade
                     f = x11 / fc;
                     y11 = (z + zz *  Math.Log10(f));
 
-                    x12 = x2 + 9 * y7;                                      // ninth decade
+                    x12 = x2 + 9 * step;                                      // ninth decade
                     f = x12 / fc;
                     y12 = (z + zz *  Math.Log10(f));
 
 
-                    x13 = x2 + 10 * y7;                                      // tenth decade
+                    x13 = x2 + 10 * step;                                      // tenth decade
                     f = x13 / fc;
                     y13 = (z + zz *  Math.Log10(f));
 
@@ -564,36 +564,36 @@ namespace ReturnLossLimitGeneration
                     // The range from 10 MHz to 4.1 GHz is split into 6 linear steps of about
                     // 681.7e6 Hz, and each point follows -12 + 2*sqrt(x in GHz). Example: at 10
                     // MHz the value is -12 + 2*0.1, which is -11.8 dB.
-                    y7 = (4.1e9 - x1) / 6;                                              // square root 10MHz - 4.1GHz
+                    step = (4.1e9 - x1) / 6;                                              // square root 10MHz - 4.1GHz
                     f = x1 / 1000000000;
                     y1 = (-12 + 2.0 * Math.Sqrt(f));
 
-                    x4 = x1 + y7;
+                    x4 = x1 + step;
                     f = x4 / 1000000000;                                                     // first decade
                     y4 = (-12 + 2.0 * Math.Sqrt(f));
 
-                    x5 = x1 + 2 * y7;      // second decade
+                    x5 = x1 + 2 * step;      // second decade
                     f = x5 / 1000000000;
                     y5 = (-12 + 2.0 * Math.Sqrt(f));
 
 
-                    x6 = x1 + 3 * y7;      // third decade
+                    x6 = x1 + 3 * step;      // third decade
                     f = x6 / 1000000000;
                     y6 = (-12 + 2.0 * Math.Sqrt(f));
 
 
-                    x7 = x1 + 4 * y7;      // fourth decade
+                    x7 = x1 + 4 * step;      // fourth decade
                     f = x7 / 1000000000;
                     y15 = (-12 + 2.0 * Math.Sqrt(f));
 
 
-                    x8 = x1 + 5 * y7;      // fifth decade
+                    x8 = x1 + 5 * step;      // fifth decade
                     f = x8 / 1000000000;
                     y8 = (-12 + 2.0 * Math.Sqrt(f));
 
-                    x9 = x1 + 6 * y7;      // sixth decade
+                    x9 = x1 + 6 * step;      // sixth decade
                     f = x9 / 1000000000;
-                    // x9 = x1 + 6*y7 lands on 4.1e9, which ends the square-root segment.
+                    // x9 = x1 + 6*step lands on 4.1e9, which ends the square-root segment.
                     y9 = (-12 + 2.0 * Math.Sqrt(f));
 
 
@@ -605,30 +605,30 @@ namespace ReturnLossLimitGeneration
                     // The range from 4.1 GHz to 11.1 GHz is split into 5 linear steps of 1.4e9.
                     // The 4.1e9 start point itself is not written; the log segment starts at
                     // 5.5e9.
-                    y10 = (x14 - x13) / 5; // now 5 decameter (rev 3)
+                    step = (x14 - x13) / 5; // now 5 decameter (rev 3)
 
-                    x15 = x13 + y10;                                                      // first decade
+                    x15 = x13 + step;                                                      // first decade
                     f = x15 / 5.5e9;                                                        // rev 3
                     // Because 5.5e9/5.5e9 is 1, the first log point is exactly -6.3 dB at 5.5 GHz.
                     // Just below it, at 4.1 GHz, the square-root curve is about -7.95 dB.
                     y17 = -6.3 + 13 * Math.Log10(f);
 
-                    x16 = x13 + 2 * y10;                                                      // second decade
+                    x16 = x13 + 2 * step;                                                      // second decade
                     f = x16 / 5.5e9;
                     y18 = (-6.3 + 13 * Math.Log10(f));
 
 
-                    x17 = x13 + 3 * y10;                                      // third decade
+                    x17 = x13 + 3 * step;                                      // third decade
                     f = x17 / 5.5e9;
                     y19 = (-6.3 + 13 * Math.Log10(f));
 
 
-                    x18 = x13 + 4 * y10;                                      // fourth decade
+                    x18 = x13 + 4 * step;                                      // fourth decade
                     f = x18 / 5.5e9;
                     y20 = (-6.3 + 13 * Math.Log10(f));
 
 
-                    x19 = x13 + 5 * y10;                                      // fifth decade
+                    x19 = x13 + 5 * step;                                      // fifth decade
                     f = x19 / 5.5e9;
                     // The last point, 11.1e9, gives -6.3 + 13*log10(2.018), which is about -2.34
                     // dB.
