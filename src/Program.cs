@@ -105,12 +105,11 @@ namespace ReturnLossLimitGeneration
                     if (fileName == "CEI_Common_Mode_Output_25G-LR_Return_Loss.lltx")
                 {
                     x1 = 50000000;                   y1 = -6;
-                    // The second X is the fixed 10e9, which is stored in y12. x12 is 1 Hz past it,
+                    // The second X is the fixed 10e9, which is stored in x4. x12 is 1 Hz past it,
                     // so the -6 and -4 segments form a near-vertical step instead of a slope.
-                    y12 = 10000000000;              x12 = y12 + 1;
+                    x4 = 10000000000;               x12 = x4 + 1;
                     x2 = freq;                       y2 = -6;
                     y3 = -4;                         x3 = x2;
-                    x4 = x12;                        y4 = y3;
 
                     using (sw = File.CreateText(outputFileName))
                     {
@@ -120,9 +119,9 @@ namespace ReturnLossLimitGeneration
                         // The points are written in this order: 50 MHz and 10 GHz at -6, then 10
                         // GHz + 1 Hz and freq at -4. The step rises in X only while freq is above
                         // 10e9 + 1.
-                        sw.WriteLine("      <CLimitLinePoint X=\"" + y12 + "\"   Y=\"" + y2 + "\"     />");
-                        sw.WriteLine("      <CLimitLinePoint X=\"" + x12 + "\"   Y=\"" + y4 + "\"     />");
-                        sw.WriteLine("      <CLimitLinePoint X=\"" + x3 + "\"   Y=\"" + y4 + "\"     />");
+                        sw.WriteLine("      <CLimitLinePoint X=\"" + x4 + "\"   Y=\"" + y2 + "\"     />");
+                        sw.WriteLine("      <CLimitLinePoint X=\"" + x12 + "\"   Y=\"" + y3 + "\"     />");
+                        sw.WriteLine("      <CLimitLinePoint X=\"" + x3 + "\"   Y=\"" + y3 + "\"     />");
                         sw.WriteLine("   </CLimitLine>");
                         sw.WriteLine("</CLimitLineTestData>");
                         sw.Close();
@@ -134,19 +133,18 @@ namespace ReturnLossLimitGeneration
                     x1 = 50000000;                   y1 = -6;
                     // Same stepped shape as the 25G-LR branch: -6 dB up to 10 GHz, then -4 dB from
                     // 10 GHz + 1 Hz to freq.
-                    y12 = 10000000000;              x12 = y12 + 1;
+                    x4 = 10000000000;               x12 = x4 + 1;
                     x2 = freq;                       y2 = -6;
                     y3 = -4;                         x3 = x2;
-                    x4 = x12;                        y4 = y3;
 
                     using (sw = File.CreateText(outputFileName))
                     {
                         sw.WriteLine("<CLimitLineTestData Name=\"CEI_Common_Mode_Output_28G-SR-MR_Return_Loss\">");
                         sw.WriteLine("  <CLimitLine Name=\"Upper Limit\" IsMaxLine=\"True\">");
                         sw.WriteLine("      <CLimitLinePoint X=\"" + x1 + "\"   Y=\"" + y1 + "\"     />");
-                        sw.WriteLine("      <CLimitLinePoint X=\"" + y12 + "\"   Y=\"" + y2 + "\"     />");
-                        sw.WriteLine("      <CLimitLinePoint X=\"" + x12 + "\"   Y=\"" + y4 + "\"     />");
-                        sw.WriteLine("      <CLimitLinePoint X=\"" + x3 + "\"   Y=\"" + y4 + "\"     />");
+                        sw.WriteLine("      <CLimitLinePoint X=\"" + x4 + "\"   Y=\"" + y2 + "\"     />");
+                        sw.WriteLine("      <CLimitLinePoint X=\"" + x12 + "\"   Y=\"" + y3 + "\"     />");
+                        sw.WriteLine("      <CLimitLinePoint X=\"" + x3 + "\"   Y=\"" + y3 + "\"     />");
                         sw.WriteLine("  </CLimitLine>");
                         sw.WriteLine("</CLimitLineTestData>");
                         sw.Close();
